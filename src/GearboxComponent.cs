@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace VehicleDynamics
+{
+	public class GearboxComponent : MonoBehaviour, IGearbox
+	{
+		[SerializeField]
+		private GearboxAutomaticGear automaticGear;
+
+		public GearboxAutomaticGear GetAutomaticMode()
+		{
+			return automaticGear;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace SimuZen.SimulatorModes
+{
+	public interface ISimulatorModes
+	{
+		bool IsInstructorMode();
+	}
+}

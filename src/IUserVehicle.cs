@@ -1,0 +1,9 @@
+using VehicleDynamics.ComponentBasedModel;
+
+namespace SimuZen.Vehicles
+{
+	public interface IUserVehicle
+	{
+		VehicleContainer Dynamics { get; }
+	}
+}
