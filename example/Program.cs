@@ -97,7 +97,7 @@ public static class Program
 
 	public static void Load(GameObject gameObject) => Send(gameObject, "Awake", "OnEnable", "Start");
 
-	public static GameObject Child(GameObject parent, string name, Vector3 localPosition)
+	private static GameObject Child(GameObject parent, string name, Vector3 localPosition)
 	{
 		GameObject child = new GameObject(name);
 		child.transform.parent = parent.transform;
@@ -105,7 +105,7 @@ public static class Program
 		return child;
 	}
 
-	public static BoxCollider Box(GameObject parent, string name, Vector3 localPosition, Vector3 size)
+	private static BoxCollider Box(GameObject parent, string name, Vector3 localPosition, Vector3 size)
 	{
 		BoxCollider box = Child(parent, name, localPosition).AddComponent<BoxCollider>();
 		box.size = size;
