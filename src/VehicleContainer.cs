@@ -17,7 +17,7 @@ namespace VehicleDynamics.ComponentBasedModel
 
 		public T GetInteriorComponent<T>()
 		{
-			return GetComponent<T>();
+			return GetVehicleComponent<T>();
 		}
 
 		private void Start()
