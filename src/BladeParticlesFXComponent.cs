@@ -64,9 +64,9 @@ public class BladeParticlesFXComponent : BaseVehicleComponent
 		{
 			return;
 		}
-		bool num = collisionWithTerrain.ListHasTag("Bucket") && collisionWithTerrain.inContact;
-		bool flag = gearBox.GetAutomaticMode() == GearboxAutomaticGear.D;
-		IsPlayingParticles = num && flag && sensorControllerComponent.SpeedInKmPerHour > 0.1f;
+		bool bucketInContact = collisionWithTerrain.ListHasTag("Bucket") && collisionWithTerrain.inContact;
+		bool inDrive = gearBox.GetAutomaticMode() == GearboxAutomaticGear.D;
+		IsPlayingParticles = bucketInContact && inDrive && sensorControllerComponent.SpeedInKmPerHour > 0.1f;
 		if (IsPlayingParticles)
 		{
 			PlayParticles();
@@ -82,15 +82,15 @@ public class BladeParticlesFXComponent : BaseVehicleComponent
 		AdjustStonesParticlesShape();
 		// Play is only called when not emitting, so calling every frame does not restart the
 		// systems.
-		if ((bool)descriptor.stones && !descriptor.stones.isEmitting)
+		if (descriptor.stones && !descriptor.stones.isEmitting)
 		{
 			descriptor.stones.Play();
 		}
-		if ((bool)descriptor.stonesSmoke && !descriptor.stonesSmoke.isEmitting)
+		if (descriptor.stonesSmoke && !descriptor.stonesSmoke.isEmitting)
 		{
 			descriptor.stonesSmoke.Play();
 		}
-		if ((bool)descriptor.ambiental && !descriptor.ambiental.isEmitting)
+		if (descriptor.ambiental && !descriptor.ambiental.isEmitting)
 		{
 			descriptor.ambiental.Play();
 		}
@@ -98,15 +98,15 @@ public class BladeParticlesFXComponent : BaseVehicleComponent
 
 	private void StopParticles()
 	{
-		if ((bool)descriptor.stones && descriptor.stones.isEmitting)
+		if (descriptor.stones && descriptor.stones.isEmitting)
 		{
 			descriptor.stones.Stop();
 		}
-		if ((bool)descriptor.stonesSmoke && descriptor.stonesSmoke.isEmitting)
+		if (descriptor.stonesSmoke && descriptor.stonesSmoke.isEmitting)
 		{
 			descriptor.stonesSmoke.Stop();
 		}
-		if ((bool)descriptor.ambiental && descriptor.ambiental.isEmitting)
+		if (descriptor.ambiental && descriptor.ambiental.isEmitting)
 		{
 			descriptor.ambiental.Stop();
 		}
@@ -117,43 +117,42 @@ public class BladeParticlesFXComponent : BaseVehicleComponent
 	/// </summary>
 	private void AdjustStonesParticlesShape()
 	{
-		float num = descriptorTransform.position.y - descriptor.groundLevelReference.position.y;
+		float height = descriptorTransform.position.y - descriptor.groundLevelReference.position.y;
 		// InverseLerp clamps to 0..1, so heights outside the min/max range pin the shape Y at
 		// minShapeY or maxShapeY.
-		float t = Mathf.InverseLerp(descriptor.minRelativeHeight, descriptor.maxRelativeHeight, num);
-		float num2 = Mathf.Lerp(descriptor.minShapeY, descriptor.maxShapeY, t);
-		bool flag = descriptor.leftCornerTransform.position.y < descriptor.groundLevelReference.position.y;
-		bool flag2 = descriptor.rightCornerTransform.position.y < descriptor.groundLevelReference.position.y;
-		float y = descriptorTransform.right.y;
-		float num3 = Mathf.Abs(y);
-		float num4;
-		float num5;
+		float t = Mathf.InverseLerp(descriptor.minRelativeHeight, descriptor.maxRelativeHeight, height);
+		float shapeY = Mathf.Lerp(descriptor.minShapeY, descriptor.maxShapeY, t);
+		bool leftBelow = descriptor.leftCornerTransform.position.y < descriptor.groundLevelReference.position.y;
+		bool rightBelow = descriptor.rightCornerTransform.position.y < descriptor.groundLevelReference.position.y;
+		float rightY = descriptorTransform.right.y;
+		float tilt = Mathf.Abs(rightY);
+		float scaleX;
+		float positionX;
 		// With both corners below ground or tilt under minTilt, the full authored width and X
 		// position are used.
-		if ((flag && flag2) || num3 < descriptor.minTilt)
+		if ((leftBelow && rightBelow) || tilt < descriptor.minTilt)
 		{
-			num4 = maxScaleX;
-			num5 = stonesShapePosition.x;
+			scaleX = maxScaleX;
+			positionX = stonesShapePosition.x;
 		}
 		else
 		{
 			// Sign of the blade's right-axis Y picks which side the offset leans to.
-			float num6 = Mathf.Sign(y);
-			float num7 = descriptor.groundLevelReference.position.y - descriptor.leftCornerTransform.position.y;
-			float num8 = descriptor.groundLevelReference.position.y - descriptor.rightCornerTransform.position.y;
+			float side = Mathf.Sign(rightY);
+			float leftDepth = descriptor.groundLevelReference.position.y - descriptor.leftCornerTransform.position.y;
+			float rightDepth = descriptor.groundLevelReference.position.y - descriptor.rightCornerTransform.position.y;
 			// Takes the deeper of the two corner depths; a corner above ground gives a negative
 			// depth.
-			float t2 = ((!(num8 > num7)) ? num7 : num8);
+			float depth = (rightDepth > leftDepth) ? rightDepth : leftDepth;
 			// Lerp clamps its t, so depth times scaleReductionFactor above 1 caps width at half
 			// the authored X scale.
-			num4 = Mathf.Lerp(descriptor.minScaleX, maxScaleX / 2f, t2 * descriptor.scaleReductionFactor);
-			num5 = Mathf.Lerp(descriptor.maxOffsetX * num6, descriptor.minOffsetX * num6, t2 * descriptor.offsetFactor);
+			scaleX = Mathf.Lerp(descriptor.minScaleX, maxScaleX / 2f, depth * descriptor.scaleReductionFactor);
+			positionX = Mathf.Lerp(descriptor.maxOffsetX * side, descriptor.minOffsetX * side, depth * descriptor.offsetFactor);
 			// More tilt raises the emitter: e.g. tilt 0.2 with factor 0.5 adds 0.1 to the Y
 			// position.
-			float num9 = num3 * descriptor.tiltHeightFactor;
-			num2 += num9;
+			shapeY += tilt * descriptor.tiltHeightFactor;
 		}
-		stonesShape.position = new Vector3(num5, num2, stonesShapePosition.z);
-		stonesShape.scale = new Vector3(num4, stonesShape.scale.y, stonesShape.scale.z);
+		stonesShape.position = new Vector3(positionX, shapeY, stonesShapePosition.z);
+		stonesShape.scale = new Vector3(scaleX, stonesShape.scale.y, stonesShape.scale.z);
 	}
 }

@@ -55,9 +55,9 @@ public class RipperParticlesFXComponent : BaseVehicleComponent
 		{
 			return;
 		}
-		bool num = collisionWithTerrain.ListHasTag("Ripper") && collisionWithTerrain.inContact;
-		bool flag = gearBox.GetAutomaticMode() == GearboxAutomaticGear.D;
-		IsPlayingParticles = num && flag && sensorControllerComponent.SpeedInKmPerHour > 0.1f;
+		bool ripperInContact = collisionWithTerrain.ListHasTag("Ripper") && collisionWithTerrain.inContact;
+		bool inDrive = gearBox.GetAutomaticMode() == GearboxAutomaticGear.D;
+		IsPlayingParticles = ripperInContact && inDrive && sensorControllerComponent.SpeedInKmPerHour > 0.1f;
 		if (IsPlayingParticles)
 		{
 			PlayParticles();
@@ -71,15 +71,15 @@ public class RipperParticlesFXComponent : BaseVehicleComponent
 	private void PlayParticles()
 	{
 		AdjustStonesParticlesShape();
-		if ((bool)descriptor.stones && !descriptor.stones.isEmitting)
+		if (descriptor.stones && !descriptor.stones.isEmitting)
 		{
 			descriptor.stones.Play();
 		}
-		if ((bool)descriptor.stonesSmoke && !descriptor.stonesSmoke.isEmitting)
+		if (descriptor.stonesSmoke && !descriptor.stonesSmoke.isEmitting)
 		{
 			descriptor.stonesSmoke.Play();
 		}
-		if ((bool)descriptor.ambiental && !descriptor.ambiental.isEmitting)
+		if (descriptor.ambiental && !descriptor.ambiental.isEmitting)
 		{
 			descriptor.ambiental.Play();
 		}
@@ -97,15 +97,15 @@ public class RipperParticlesFXComponent : BaseVehicleComponent
 
 	private void StopParticles()
 	{
-		if ((bool)descriptor.stones && descriptor.stones.isEmitting)
+		if (descriptor.stones && descriptor.stones.isEmitting)
 		{
 			descriptor.stones.Stop();
 		}
-		if ((bool)descriptor.stonesSmoke && descriptor.stonesSmoke.isEmitting)
+		if (descriptor.stonesSmoke && descriptor.stonesSmoke.isEmitting)
 		{
 			descriptor.stonesSmoke.Stop();
 		}
-		if ((bool)descriptor.ambiental && descriptor.ambiental.isEmitting)
+		if (descriptor.ambiental && descriptor.ambiental.isEmitting)
 		{
 			descriptor.ambiental.Stop();
 		}
