@@ -76,7 +76,7 @@ public class CargoCraneController : MonoBehaviour
 			if (component != null)
 			{
 				// Highlight is cleared on exit because FixedUpdate no longer reaches this zone.
-				component.SetHightlightMaterial(yesNo: false);
+				component.SetHightlightMaterial(false);
 				_downloadCargoZoneDescriptor = null;
 			}
 		}
@@ -94,7 +94,7 @@ public class CargoCraneController : MonoBehaviour
 		_craneCargoDescriptor.CargoCollider.gameObject.layer = _craneCargoDescriptor.LayerIfHooked;
 		_craneCargoDescriptor.CargoCollider.transform.parent = _hookTransform;
 		_craneCargoDescriptor.CargoRigidbody.useGravity = false;
-		_craneCargoDescriptor.RopesGO.SetActive(value: true);
+		_craneCargoDescriptor.RopesGO.SetActive(true);
 		SetTriggerDefaultMat();
 		_craneCargoDescriptor.IsHooked = true;
 	}
@@ -110,9 +110,9 @@ public class CargoCraneController : MonoBehaviour
 		_isCargoReleasedCorrectly = IsCargoCompletelyInsideDownloadZone();
 		_hookTransform = null;
 		_craneCargoDescriptor.CargoCollider.gameObject.layer = _craneCargoDescriptor.LayerIfNotHooked;
-		_craneCargoDescriptor.CargoCollider.transform.parent = base.transform;
+		_craneCargoDescriptor.CargoCollider.transform.parent = transform;
 		_craneCargoDescriptor.CargoRigidbody.useGravity = true;
-		_craneCargoDescriptor.RopesGO.SetActive(value: false);
+		_craneCargoDescriptor.RopesGO.SetActive(false);
 		SetTriggerDefaultMat();
 		_craneCargoDescriptor.IsHooked = false;
 	}
@@ -144,11 +144,10 @@ public class CargoCraneController : MonoBehaviour
 	private static Vector3[] GetBoxCorners(BoxCollider box)
 	{
 		Vector3 center = box.center;
-		Vector3 size = box.size;
-		Vector3 vector = size * 0.5f;
+		Vector3 extents = box.size * 0.5f;
 		Transform transform = box.transform;
-		Vector3[] array = new Vector3[8];
-		int num = 0;
+		Vector3[] corners = new Vector3[8];
+		int corner = 0;
 		// Steps -1 and +1 on each axis giving the 8 sign combinations of the half-extents.
 		for (int i = -1; i <= 1; i += 2)
 		{
@@ -156,12 +155,12 @@ public class CargoCraneController : MonoBehaviour
 			{
 				for (int k = -1; k <= 1; k += 2)
 				{
-					Vector3 position = center + Vector3.Scale(new Vector3(i, j, k), vector);
-					array[num++] = transform.TransformPoint(position);
+					Vector3 position = center + Vector3.Scale(new Vector3(i, j, k), extents);
+					corners[corner++] = transform.TransformPoint(position);
 				}
 			}
 		}
-		return array;
+		return corners;
 	}
 
 	private float CalculateHeight()
