@@ -46,7 +46,7 @@ public class CargoAndRetarder : MonoBehaviour
 		retarder = vs.MainVehicle.Dynamics.GetInteriorComponent<IRetarder>();
 
 		// Replaces the cargo from this object with the first vehicle cargo component found.
-		foreach (SimuZen.Vehicles.IUserVehicle uv in vs)
+		foreach (IUserVehicle uv in vs)
 		{
             cargo = uv.Dynamics.GetInteriorComponent<ICargo>();
             if (cargo != null) break;
@@ -85,7 +85,7 @@ public class CargoAndRetarder : MonoBehaviour
 		{
 			// Friction falls from 1 when empty to the friction field when full; fill 0.5 with 0.65
 			// gives 0.825.
-			float newFriction = Mathf.Lerp(1f, this.friction, cargo.FillLevel());
+			float newFriction = Mathf.Lerp(1f, friction, cargo.FillLevel());
 			VPTireFrictionMultiplier.SetFrictionMultiplierInAllWheels(uv.Dynamics.VehicleBase, newFriction);
 		}
 	}
